@@ -160,8 +160,7 @@ public class IAPScreenManager : MonoBehaviour {
 
 	void Offer11Selected()
 	{
-		// This cash offer calls Purchase_Coins5 while it reports Cash345000.
-		InAppHandler.Purchase_Coins5 ();
+		InAppHandler.Purchase_Cash5 ();
 		Constants.EventFlowString += ":Cash345000"; 
 		Constants.ReportEventFlowString (); 
 	}
