@@ -209,7 +209,8 @@ public class EnemySpawnManager : MonoBehaviour
 		yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
 		
 
-		if(OnLevelCompleted != null)
+		// The last kill has already set gameplayOver and scheduled showLevelComplete.
+		if(OnLevelCompleted != null && !LMC.gameplayOver)
 			OnLevelCompleted();
 
 	}

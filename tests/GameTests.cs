@@ -96,6 +96,7 @@ public class GameTests : IDisposable
 		Assert.All(spawns.Where(s => s.enemy is EnemySoldierScript), s => Assert.True(s.enemy.GetComponent<AudioSource>().isPlaying));
 		Assert.Equal(Enumerable.Range(1, 6).Select(k => "Level1:EnemyKilled" + k), GA.API.Design.events);
 		Assert.InRange(completedAt, spawns.Last().time + 3, spawns.Last().time + 3.15f);
+		Assert.Equal(1, completions);
 	}
 
 	[Fact]
