@@ -162,7 +162,7 @@ public class EnemySpawnManager : MonoBehaviour
 			break;
 			
 		case LevelData.MissionType.PointAtoB:	
-			StartCoroutine("PointAtoBpawnRoutine");
+			StartCoroutine("PointAtoBSpawnRoutine");
 			break;
 		}
 	}
@@ -216,7 +216,7 @@ public class EnemySpawnManager : MonoBehaviour
 	}
 	
 	
-	IEnumerator PointAtoBpawnRoutine()
+	IEnumerator PointAtoBSpawnRoutine()
 	{
 		yield return new WaitForSeconds(LMC.currentLevelData.startDelay);
 		// This loop never ends by itself. It only stops spawning while the game is paused, over,
