@@ -128,7 +128,7 @@ public class EnemySpawnManager : MonoBehaviour
 	{
 		// The prefab assets themselves are edited here, so every instance the pools create after
 		// this point takes on the class picked for this level.
-		if((int)LMC.currentLevelData.unitType == 0)
+		if(LMC.currentLevelData.unitType == 0)
 		{
 			simpleSoldierPrefab.animScript.eClass = LMC.EnemyClass.Cop;
 			commandoPrefab.animScript.eClass = LMC.EnemyClass.Cop;
@@ -177,9 +177,8 @@ public class EnemySpawnManager : MonoBehaviour
 			{
 				spawnEnemy(levelManagerScript.generateEnemySpawnId());
 
-				// Picks a random gap between 3.00 and 5.50 seconds, assuming getRandomNumber
-				// returns an integer in 300..550 that is then divided by 100.
-				spawnTimer = (float)  (Methods. getRandomNumber(300, 550) / (float) 100);
+				// Picks a random gap between 3.00 and 5.50 seconds.
+				spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
 			}
 			yield return new WaitForSeconds(spawnTimer);		
 		}
