@@ -296,14 +296,14 @@ public class EnemySpawnManager : MonoBehaviour
 		// A squad is spawned by recursing with each member id, and it stops early once
 		// Constants.totalSpawn exceeds the level total.
 		case -1:
-			int[] tempArray = levelManagerScript.getEnemySquad();
+			int[] squad = levelManagerScript.getEnemySquad();
 			
-			for(int temp = 0 ; temp < tempArray.Length ; temp++)
+			for(int i = 0 ; i < squad.Length ; i++)
 			{
 				if (Constants.totalSpawn > levelManagerScript.getCurrentLevelTotalEnemies ())
 					return;
 				
-				spawnEnemy(tempArray[temp]);
+				spawnEnemy(squad[i]);
 			}
 			
 			break;
